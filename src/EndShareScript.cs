@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// This is the share button on the end screen.
+/// </summary>
+public class EndShareScript : MonoBehaviour {
+
+    public GameManager GM;
+    public int HighestCube;
+	// Use this for initialization
+	void Start () {
+		// The highest cube is read once at Start, so later changes in GameManager are not
+		// reflected here.
+		HighestCube = GM.HighestCube;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnMouseDown(){
+		// The percentage is derived from the highest cube. For example, 8 gives 7 and 12 gives 8.
+		if (HighestCube < 10) {
+			EasySDK.CallShare ("我合到了" + HighestCube + ",成功击败了全国" + (HighestCube - 1) + "%的玩家，只差一步就能合到10了，快和朋友一起来玩吧！", "我合到了" + HighestCube + ",成功击败了全国" + (HighestCube - 1) + "%的玩家，只差一步就能合到10了，快和朋友一起来玩吧！");
+		} else {
+			EasySDK.CallShare ("我成功合到了" + HighestCube + "，我已经超越全国" + (20 - HighestCube) + "%的玩家，你求我再收了神通，你分享我再收你为徒儿哦！", "我成功合到了" + HighestCube + "，我已经超越全国" + (20 - HighestCube) + "%的玩家，你求我再收了神通，你分享我再收你为徒儿哦！");
+		}
+	}
+}
