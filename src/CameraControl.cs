@@ -11,8 +11,6 @@ public class CameraControl : MonoBehaviour {
 			ratio =  1.5f;
 		}
 		mainCamera = gameObject.GetComponent<tk2dCamera> ();
-		// Both values are ints, so the division truncates. Example: 640/960 gives 0, which is
-		// below 2/3, so the camera fits width; any wider ratio rounds down to a whole number too.
 		if (camera.pixelWidth / camera.pixelHeight >= ratio)
 		{
 			// Only the first resolution override is changed, so the camera needs at least one.

@@ -9,8 +9,6 @@ public class EndShareScript : MonoBehaviour {
     public int HighestCube;
 	// Use this for initialization
 	void Start () {
-		// The highest cube is read once at Start, so later changes in GameManager are not
-		// reflected here.
 		HighestCube = GM.HighestCube;
 	}
 	
@@ -20,6 +18,7 @@ public class EndShareScript : MonoBehaviour {
 	}
 
 	void OnMouseDown(){
+		HighestCube = GM.HighestCube;
 		// The percentage is derived from the highest cube. For example, 8 gives 7 and 12 gives 8.
 		if (HighestCube < 10) {
 			EasySDK.CallShare ("我合到了" + HighestCube + ",成功击败了全国" + (HighestCube - 1) + "%的玩家，只差一步就能合到10了，快和朋友一起来玩吧！", "我合到了" + HighestCube + ",成功击败了全国" + (HighestCube - 1) + "%的玩家，只差一步就能合到10了，快和朋友一起来玩吧！");

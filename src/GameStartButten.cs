@@ -11,7 +11,10 @@ public class GameStartButten : MonoBehaviour {
 	private Color32 On = new Color32(233,64,93,200);
 	
 	void Start () {
-	
+		InvokeRepeating("Breath", 0f, 1f);
+	}
+	void Breath() {
+		SM.BreathLight(GetComponent<tk2dSprite>(), Off, On);
 	}
 	void Update () {
 	}

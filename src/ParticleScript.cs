@@ -25,13 +25,10 @@ public class ParticleScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		Type();
 	}
-	/// <summary>
-	/// Random.Range(0,7) returns 0 to 6, so case 0 leaves the current colour and case 7 is never
-	/// reached.
-	/// </summary>
 	void Type() {
-		type = Random.Range(0,7);
+		type = Random.Range(1,8);
 		switch(type) {
 			case 1:
 				 transform.particleSystem.startColor = cubecolor1;

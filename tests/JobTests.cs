@@ -234,4 +234,55 @@ public class JobTests
 		Runtime.Frame();
 		Assert.True(Runtime.ended);
 	}
+
+	[Theory]
+	[InlineData(640, 1136, "FitWidth")]
+	[InlineData(768, 1024, "FitHeight")]
+	[InlineData(1024, 768, "FitWidth")]
+	[InlineData(1136, 640, "FitHeight")]
+	public void CameraFitsTheScreen(int width, int height, string mode)
+	{
+		Screen.width = width;
+		Screen.height = height;
+		Game.Build();
+		(Screen.width, Screen.height) = (640, 960);
+		Assert.Equal(mode, Object.FindObjectOfType<tk2dCamera>().resolutionOverride[0].autoScaleMode.ToString());
+	}
+
+	[Fact]
+	public void EndShareNamesTheCurrentGamesHighestTile()
+	{
+		EndGame();
+		Runtime.Run(1.5f);
+		Game.Click("EndShare");
+		Assert.Contains("openShare(我合到了3,成功击败了全国2%的玩家", Game.TakeOutput());
+		Game.Click("EndReplay");
+		PlayerPrefsX.SetIntArray("Info", new[] { 9, 2, 1, 2, 1, 9, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1 });
+		Runtime.Run(0.6f);
+		Game.Tap(0, 0);
+		Game.Tap(0, 0);
+		Game.GM.Over();
+		Runtime.Run(1.5f);
+		Game.Click("EndShare");
+		Assert.Contains("openShare(我成功合到了10，我已经超越全国10%的玩家", Game.TakeOutput());
+	}
+
+	[Fact]
+	public void StartButtonBreathesBetweenItsColours()
+	{
+		Game.Build();
+		tk2dSprite start = Game.Find("Start").GetComponent<tk2dSprite>();
+		var seen = Enumerable.Range(0, 200).Select(n => { Runtime.Frame(); return start.color; }).ToList();
+		Assert.Contains((Color)new Color32(151, 19, 58, 200), seen);
+		Assert.Contains((Color)new Color32(233, 64, 93, 200), seen);
+	}
+
+	[Fact]
+	public void ParticlesTakeAllSevenColours()
+	{
+		Game.Build();
+		ParticleSystem particles = Object.FindObjectOfType<ParticleSystem>();
+		var seen = Enumerable.Range(0, 300).Select(n => { Runtime.Frame(); return particles.startColor; }).Distinct();
+		Assert.Equal(7, seen.Count());
+	}
 }
