@@ -24,7 +24,7 @@ public class GameScene
 		AudioManager AM = audioObject.AddComponent<AudioManager>();
 		foreach (FieldInfo clip in typeof(AudioManager).GetFields())
 			clip.SetValue(AM, new AudioClip { name = clip.Name });
-		Make("EasySDK", scene).AddComponent<EasySDK>();
+		Make("EasySDK", scene).AddComponent<EasySDK>().shareimg = new Texture2D(64, 64);
 
 		SM.Title = Make("Title", scene);
 		GameStartButten start = Sprite("Start", SM.Title).gameObject.AddComponent<GameStartButten>();
@@ -87,6 +87,15 @@ public class GameScene
 		ending.ShareButten.gameObject.AddComponent<EndShareScript>().GM = GM;
 
 		scene.SetActive(true);
+		Runtime.Frame();
+	}
+
+	/// <summary>The SDK's demo scene: the EasySDK object and the Demo harness.</summary>
+	public static void BuildDemo()
+	{
+		Runtime.Reset();
+		new GameObject("EasySDK").AddComponent<EasySDK>();
+		new GameObject("Demo").AddComponent<Demo>();
 		Runtime.Frame();
 	}
 

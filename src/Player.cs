@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -19,13 +21,20 @@ public class Player
 			Screen.width = int.Parse(wh[0]);
 			Screen.height = int.Parse(wh[1]);
 		}
-		GameScene.Build();
+		Application.dataPath = Environment.GetEnvironmentVariable("DATAPATH") ?? Path.GetDirectoryName(SourceFile());
+		if (args.Contains("--demo"))
+			GameScene.BuildDemo();
+		else
+			GameScene.Build();
 		string line;
 		while (!Runtime.ended && (line = Console.ReadLine()) != null)
 			Command(line);
 		if (!Runtime.ended)
 			Runtime.Quit();
 	}
+
+	// The src folder, which plays the engine's Assets folder.
+	static string SourceFile([CallerFilePath] string path = "") { return path; }
 
 	public static void Command(string line)
 	{
@@ -58,13 +67,19 @@ public class Player
 			case "gui":
 				Runtime.Gui(rest);
 				break;
+			case "config":
+				UnityEngine.Object.FindObjectOfType<EasySDK>().SSWSdkConfig(rest);
+				break;
+			case "channel":
+				SDKUtil.AndriodConfigChannel(rest);
+				break;
 			case "show":
 				Show();
 				break;
 			case "":
 				break;
 			default:
-				Runtime.Log("commands: click NAME, tap I J, key escape, wait SECONDS, gui LABEL, show");
+				Runtime.Log("commands: click NAME, tap I J, key escape, wait SECONDS, gui LABEL, show, config ORIENTATION, channel NAME");
 				break;
 		}
 	}
@@ -72,14 +87,16 @@ public class Player
 	static void Show()
 	{
 		SenceManager SM = UnityEngine.Object.FindObjectOfType<SenceManager>();
-		Runtime.Log("screens: " + string.Join(" ", new[] { SM.Title, SM.Main, SM.Ending }.Where(g => g.activeSelf).Select(g => g.name)));
+		if (SM != null)
+			Runtime.Log("screens: " + string.Join(" ", new[] { SM.Title, SM.Main, SM.Ending }.Where(g => g.activeSelf).Select(g => g.name)));
 		foreach (GameObject g in Runtime.Active.Where(g => g.GetComponent<tk2dTextMesh>() != null))
 			Runtime.Log(g.name + ": " + g.GetComponent<tk2dTextMesh>().text);
 		GameManager GM = UnityEngine.Object.FindObjectOfType<GameManager>();
 		for (int j = 0; GM != null && j < 5; j++)
 			Runtime.Log(string.Concat(Enumerable.Range(0, 5).Select(i => GM.CubeArray[i, j] == null ? "    ." :
 				(GM.CubeArray[i, j].IsSelect ? "*" : "") + GM.CubeArray[i, j].GetComponent<tk2dSprite>().spriteName).Select(cell => cell.PadLeft(5))));
-		Runtime.Log("camera: " + UnityEngine.Object.FindObjectOfType<tk2dCamera>().resolutionOverride[0].autoScaleMode);
+		if (SM != null)
+			Runtime.Log("camera: " + UnityEngine.Object.FindObjectOfType<tk2dCamera>().resolutionOverride[0].autoScaleMode);
 		Runtime.Log("buttons: " + string.Join(" ", Runtime.Active.Where(g => !g.name.EndsWith("(Clone)") && g.GetComponents<MonoBehaviour>()
 			.Any(b => b.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null)).Select(g => g.name)));
 	}
