@@ -15,6 +15,15 @@ public class JobTests
 		return string.Join(" ", Enumerable.Range(0, 5).Select(j => string.Concat(Enumerable.Range(0, 5).Select(i => Game.GM.CubeArray[i, j].type.ToString("x")))));
 	}
 
+	static void AssertResumesAfterARestart()
+	{
+		Game.Restart();
+		Game.Click("Start");
+		Runtime.Run(0.6f);
+		Assert.Equal(Board, Saved());
+		Assert.Equal("25", Game.Score);
+	}
+
 	static void EndGame()
 	{
 		Game.Play(Over, "50");
@@ -48,7 +57,7 @@ public class JobTests
 	{
 		Game.Play("11213 21323 12132 31212 23121");
 		Game.TakeOutput();
-		Game.Tap(0, 0);
+		Game.Tap(1, 1);
 		Assert.Contains("sound Click", Game.TakeOutput());
 		var selected = from i in Enumerable.Range(0, 5) from j in Enumerable.Range(0, 5) where Game.GM.CubeArray[i, j].IsSelect select (i, j);
 		Assert.Equal(new[] { (0, 0), (1, 0), (1, 1) }, selected.ToArray());
@@ -130,11 +139,7 @@ public class JobTests
 		Game.Click("Home");
 		Assert.True(SM.Title.activeSelf);
 		Runtime.Quit();
-		Game.Restart();
-		Game.Click("Start");
-		Runtime.Run(0.6f);
-		Assert.Equal(Board, Saved());
-		Assert.Equal("25", Game.Score);
+		AssertResumesAfterARestart();
 	}
 
 	[Fact]
@@ -212,11 +217,7 @@ public class JobTests
 		Runtime.Key(KeyCode.Escape);
 		Assert.True(Runtime.ended);
 		Assert.Contains("onExit()", Game.Output.ToString());
-		Game.Restart();
-		Game.Click("Start");
-		Runtime.Run(0.6f);
-		Assert.Equal(Board, Saved());
-		Assert.Equal("25", Game.Score);
+		AssertResumesAfterARestart();
 	}
 
 	[Fact]
