@@ -28,7 +28,7 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type)
 		{
-			return Runtime.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+			return Runtime.Active.SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		// Clones a GameObject with its children and components; fields that point inside the
@@ -283,8 +283,7 @@ namespace UnityEngine
 					continue;
 				if (c.rate > 0)
 					invokes.Add(new Call { target = c.target, method = c.method, at = c.at + c.rate, rate = c.rate });
-				if (c.target != null)
-					c.target.Send(c.method);
+				c.target.Send(c.method);
 			}
 			foreach (MonoBehaviour b in Behaviours())
 				b.Send("OnGUI");
@@ -316,7 +315,7 @@ namespace UnityEngine
 					part.destroyed = true;
 				g.transform.parent = null;
 				objects.Remove(g);
-				invokes.RemoveAll(call => call.target.gameObject == g);
+				invokes.RemoveAll(call => call.target.destroyed);
 			}
 		}
 

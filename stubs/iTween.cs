@@ -56,17 +56,18 @@ public class iTween : MonoBehaviour
 		if (!begun)
 		{
 			begun = true;
-			from = kind == "position" ? transform.position : kind == "scale" ? transform.localScale : transform.eulerAngles;
-			to = kind == "color" ? from : (Vector3)args[kind];
 			if (kind == "color")
 			{
 				fromColor = GetComponent<tk2dSprite>().color;
 				toColor = args["color"] is Color32 c ? c : (Color)args["color"];
 			}
+			else
+			{
+				from = kind == "position" ? transform.position : kind == "scale" ? transform.localScale : transform.eulerAngles;
+				to = (Vector3)args[kind];
+			}
 		}
-		float t = time > 0 ? Math.Min(1f, (elapsed - delay) / time) : 1f;
-		if (elapsed - delay >= time - Runtime.deltaTime / 2)
-			t = 1f;
+		float t = elapsed - delay >= time - Runtime.deltaTime / 2 ? 1f : (elapsed - delay) / time;
 		Vector3 value = Vector3.Lerp(from, to, t);
 		if (kind == "position")
 			transform.position = value;
