@@ -129,8 +129,8 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Merges the selected group into the tile at (x,y), which must stay selected but is kept when
-	/// the others go away.
+	/// Merges the selected group into the tile at (x,y), whose IsSelect the caller clears first so
+	/// that it is kept when the others go away.
 	/// </summary>
 	public void Evolution(int x,int y) {
 		m = 0;

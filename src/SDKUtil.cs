@@ -103,8 +103,9 @@ public class SDKUtil {
 			string path1=UnityEngine.Application.dataPath+"/Plugins/Android/assets/shareimg.jpg";
 			// The bytes are PNG even though the file is named .jpg; the texture must be readable
 			// or EncodeToPNG fails.
+			byte[] png=shareimg.EncodeToPNG();
 			BinaryWriter bw=new BinaryWriter(new FileStream(path1,FileMode.Create));
-			bw.Write(shareimg.EncodeToPNG());
+			bw.Write(png);
 			bw.Flush();
 			bw.Close();
 			Debug.Log("commit succuss");

@@ -74,7 +74,7 @@ public class SenceManager : MonoBehaviour {
         else if (Light.color == On)
         {
             Debug.Log("Off");
-            iTween.ColorTo(Light.gameObject, iTween.Hash("NamedColorValue", GetComponent<tk2dSprite>().color, "color", Off, "time", 0.5f));
+            iTween.ColorTo(Light.gameObject, iTween.Hash("NamedColorValue", Light.color, "color", Off, "time", 0.5f));
         }
         else
         {
