@@ -259,19 +259,18 @@ public class CubeScript : MonoBehaviour
 	/// carry over.
 	/// </summary>
 	public void Com(int Style){
-		Vector3 Vec1 = new Vector3 (1.0f, 0.3f, 0.0f);
 		Vector3 Vec033 = new Vector3 (0.33f, 0.33f, 0.0f);
 		Vector3 Vec050 = new Vector3 (0.50f, 0.50f, 0.0f);
 		Vector3 Vec066 = new Vector3 (0.66f, 0.66f, 0.0f);
 		Vector3 Vec09 = new Vector3 (0.9f, 0.9f, 0.0f);
 
-		Vector3 VecPN030 = new Vector3 (-0.33f, 0.33f, 0.0f);
-		Vector3 VecP0033 = new Vector3 (0.0f, 0.33f, 0.0f);
+		Vector3 VecNP033 = new Vector3 (-0.33f, 0.33f, 0.0f);
+		Vector3 Vec0P033 = new Vector3 (0.0f, 0.33f, 0.0f);
 		Vector3 VecPP033 = new Vector3 (0.33f, 0.33f, 0.0f);
-		Vector3 VecN0030 = new Vector3 (-0.33f, 0.0f, 0.0f);
-		Vector3 VecP0030 = new Vector3 (0.33f, 0.0f, 0.0f);
+		Vector3 VecN0033 = new Vector3 (-0.33f, 0.0f, 0.0f);
+		Vector3 VecP0033 = new Vector3 (0.33f, 0.0f, 0.0f);
 		Vector3 VecNN033 = new Vector3 (-0.33f, -0.33f, 0.0f);
-		Vector3 VecN0033 = new Vector3 (0.0f, -0.33f, 0.0f);
+		Vector3 Vec0N033 = new Vector3 (0.0f, -0.33f, 0.0f);
 		Vector3 VecPN033 = new Vector3 (0.33f, -0.33f, 0.0f);
 
 		Vector3 VecNP025 = new Vector3 (-0.25f, 0.25f, 0.0f);
@@ -318,11 +317,11 @@ public class CubeScript : MonoBehaviour
 			ComAnomated3.gameObject.SetActive (true);
 			ComAnomated4.gameObject.SetActive (true);
 			ComAnomated1.gameObject.GetComponent<tk2dSprite> ().scale = Vec09;
-			ComAnomated1.transform.localPosition = VecP0033;
+			ComAnomated1.transform.localPosition = Vec0P033;
 			ComAnomated2.gameObject.GetComponent<tk2dSprite> ().scale = Vec09;
 			ComAnomated2.transform.localPosition = Vector3.zero;
 			ComAnomated3.gameObject.GetComponent<tk2dSprite> ().scale = Vec09;
-			ComAnomated3.transform.localPosition = VecN0033;
+			ComAnomated3.transform.localPosition = Vec0N033;
 			ComAnomated4.gameObject.GetComponent<tk2dSprite> ().scale = Vec09;
 			ComAnomated4.transform.localPosition = Vector3.zero;
 			ComAnomated1.Play ("com5-0");
@@ -417,8 +416,7 @@ public class CubeScript : MonoBehaviour
 			ComAnomated7.Play ("com3-7");
 			ComAnomated8.Play ("com3-8");
 			break;
-		// Type 13 uses nine third-scale copies in a 3x3 grid with a pitch of 0.33. The naming of
-		// VecPN030 and VecPN033 does not match their signs, so read the values.
+		// Type 13 uses nine third-scale copies in a 3x3 grid with a pitch of 0.33.
 		case (13):
 			ComAnomated1.gameObject.SetActive (true);
 			ComAnomated2.gameObject.SetActive (true);
@@ -430,21 +428,21 @@ public class CubeScript : MonoBehaviour
 			ComAnomated8.gameObject.SetActive (true);
 			ComAnomated9.gameObject.SetActive (true);
 			ComAnomated1.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
-			ComAnomated1.transform.localPosition = VecPN030;
+			ComAnomated1.transform.localPosition = VecNP033;
 			ComAnomated2.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
-			ComAnomated2.transform.localPosition = VecP0033;
+			ComAnomated2.transform.localPosition = Vec0P033;
 			ComAnomated3.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
 			ComAnomated3.transform.localPosition = VecPP033;
 			ComAnomated4.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
-			ComAnomated4.transform.localPosition = VecN0030;
+			ComAnomated4.transform.localPosition = VecN0033;
 			ComAnomated5.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
 			ComAnomated5.transform.localPosition = Vector3.zero;
 			ComAnomated6.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
-			ComAnomated6.transform.localPosition = VecP0030;
+			ComAnomated6.transform.localPosition = VecP0033;
 			ComAnomated7.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
 			ComAnomated7.transform.localPosition = VecNN033;
 			ComAnomated8.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
-			ComAnomated8.transform.localPosition = VecN0033;
+			ComAnomated8.transform.localPosition = Vec0N033;
 			ComAnomated9.gameObject.GetComponent<tk2dSprite> ().scale = Vec033;
 			ComAnomated9.transform.localPosition = VecPN033;
 			ComAnomated1.Play ("com2-0");
