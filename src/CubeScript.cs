@@ -226,28 +226,28 @@ public class CubeScript : MonoBehaviour
     /// <summary>
     /// The random draw is in tens, and its tens digit becomes the grade. Random.Range on ints
     /// excludes the upper bound. With a highest cube of 5, the draw is 10..41, giving grade 1..4.
-    /// With 8, max is doubled, so the draw is 10..52, giving grade 1..5.
+    /// With 8, the highest cube is added twice, so the draw is 10..52, giving grade 1..5.
     /// </summary>
     public int GetRangeNumber()
     {
-        int min, max;
+        int draw, highest;
 
         int Grade = 1;
 
-		max = FindObjectOfType<GameManager>().HighestCube;
-		if (max < 7) {
-			min = Random.Range (10, 37 + max);
+		highest = FindObjectOfType<GameManager>().HighestCube;
+		if (highest < 7) {
+			draw = Random.Range (10, 37 + highest);
 		} else {
-			min = Random.Range (10, 37 + max + max);
+			draw = Random.Range (10, 37 + highest + highest);
 		}
 
-        Grade = min / 10;
+        Grade = draw / 10;
 
         // From a highest cube of 10 upward, the whole range shifts up. With 12, the draw is
         // 10..60, giving 1..6, and adding 2 gives 3..8.
-        if (max >= 10)
+        if (highest >= 10)
         {
-            Grade = Grade + max - 10;
+            Grade = Grade + highest - 10;
         }
 
         return Grade;
