@@ -14,13 +14,13 @@ public class ParticleScript : MonoBehaviour {
 	private Color32 cubecolor6;
 	private Color32 cubecolor7;
 	void Start () {
-		cubecolor1 = new Color32(217,19,140,RandomAcolor());
-		cubecolor2 = new Color32(231,51,159,RandomAcolor());
-		cubecolor3 = new Color32(254,110,164,RandomAcolor());
-		cubecolor4 = new Color32(254,158,164,RandomAcolor());
-		cubecolor5 = new Color32(254,179,155,RandomAcolor());
-		cubecolor6 = new Color32(254,58,143,RandomAcolor());
-		cubecolor7 = new Color32(229,196,175,RandomAcolor());
+		cubecolor1 = new Color32(217,19,140,RandomAlpha());
+		cubecolor2 = new Color32(231,51,159,RandomAlpha());
+		cubecolor3 = new Color32(254,110,164,RandomAlpha());
+		cubecolor4 = new Color32(254,158,164,RandomAlpha());
+		cubecolor5 = new Color32(254,179,155,RandomAlpha());
+		cubecolor6 = new Color32(254,58,143,RandomAlpha());
+		cubecolor7 = new Color32(229,196,175,RandomAlpha());
 	}
 	
 	// Update is called once per frame
@@ -57,8 +57,7 @@ public class ParticleScript : MonoBehaviour {
 	/// Random.Range(100,200) excludes 200, so the alpha ranges from 100 to 199 and always fits in a
 	/// byte.
 	/// </summary>
-	private byte RandomAcolor() {
-		int i = Random.Range(100,200);
-		return (byte)i;
+	private byte RandomAlpha() {
+		return (byte)Random.Range(100,200);
 	}
 }
