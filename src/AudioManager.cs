@@ -19,9 +19,9 @@ public class AudioManager : MonoBehaviour {
 	/// <summary>
 	/// Looks up the clip by its field name as a string; an unknown name does nothing, with no log.
 	/// </summary>
-	public void Play(string AClips )
+	public void Play(string clipName)
 	{
-		switch(AClips)
+		switch(clipName)
 		{
 		case "efx_combine_1":
 			// PlayOneShot lets effects overlap on the one AudioSource without stopping the music.
