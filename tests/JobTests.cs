@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of ../shared/JOBS.md, through the scene that the start builds.</summary>
+/// <summary>One short test a job of the game, through the scene that the start builds.</summary>
 public class JobTests
 {
 	const string Board = "33213 31323 12132 31212 23121";
